@@ -1,0 +1,8 @@
+using System;
+namespace MySemanticSearch.View
+{
+    public interface IInstanceView
+    {
+        void InvokeOnClose(EventArgs e);
+    }
+}

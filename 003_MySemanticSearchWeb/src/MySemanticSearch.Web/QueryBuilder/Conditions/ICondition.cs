@@ -1,0 +1,7 @@
+namespace MySemanticSearch.Web.QueryBuilder.Conditions
+{
+    public interface ICondition
+    {
+        string GetCondition();
+    }
+}
