@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -205,7 +205,7 @@ namespace MySemanticSearch.Web.DataAccess
             SqlConnection sqlConnection = server.ConnectionContext.SqlConnectionObject;
 
             // Connect with asynchronous processing enabled for async execution
-            using (SqlConnection asyncConnection = new SqlConnection(sqlConnection.ConnectionString + ";async=true"))
+            using (SqlConnection asyncConnection = new SqlConnection(sqlConnection.ConnectionString))
             {
                 asyncConnection.Open();
 

@@ -2,7 +2,7 @@ using MySemanticSearch.Web.App_Data;
 using MySemanticSearch.Web.Model;
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.Globalization;
 using System.ServiceModel.DomainServices.Hosting;
 using System.ServiceModel.DomainServices.Server;

@@ -2,7 +2,7 @@ namespace MySemanticSearch.Web.DataAccess
  {
     using System;
     using System.Collections.Generic;
-    using System.Data.SqlClient;
+    using Microsoft.Data.SqlClient;
     using System.Globalization;
     using System.IO;
     using System.Linq;
