@@ -60,7 +60,7 @@ namespace MySemanticSearch.Web.App_Data {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to CONTAINS(PROPERTY(d.file_stream, &apos;{0}&apos;), {1}).
+        ///   Looks up a localized string similar to CONTAINS(PROPERTY(file_stream, &apos;{0}&apos;), {1}).
         /// </summary>
         internal static string ByPropertyCondition {
             get {
