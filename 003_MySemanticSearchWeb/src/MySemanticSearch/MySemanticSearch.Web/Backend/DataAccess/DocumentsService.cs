@@ -237,7 +237,7 @@ namespace MySemanticSearch.Web.DataAccess
                 {
                     return GetDocumentsCommand(sqlInstance, database, command);
                 }
-                catch (Exception)
+                catch (SqlExecutionException)
                 {
                     string debug =
                         string.Format(CultureInfo.CurrentCulture,

@@ -1,0 +1,45 @@
+using MySemanticSearch.Web.QueryBuilder;
+using Xunit;
+
+namespace MySemanticSearch.Web.Tests
+{
+    /// <summary>
+    /// The search job (S7, S12): the client's query becomes the SQL condition of GetSearchResults.
+    /// </summary>
+    public class QueryParserTests
+    {
+        [Fact]
+        public void AQueryOfAllThreeConditionKindsBecomesTheirSqlConditionsJoinedByAnd()
+        {
+            var parser = new QueryParser(new ConditionBuilder(), "Files");
+
+            string condition = parser.ParseQuery("FullText(annual report);Tag(budget,plan);DocProp(Title,Report)");
+
+            Assert.Equal(
+                "FREETEXT(d.file_stream, 'annual report')"
+                + " AND d.stream_id IN (SELECT kp.document_key FROM SEMANTICKEYPHRASETABLE([Files], file_stream) AS kp WHERE kp.keyphrase IN ('plan','budget'))"
+                + " AND CONTAINS(PROPERTY(file_stream, 'Title'), 'Report')",
+                condition);
+        }
+
+        [Fact]
+        public void QuotesInTagsAndPropertyValuesAreDoubled()
+        {
+            var parser = new QueryParser(new ConditionBuilder(), "Files");
+
+            string condition = parser.ParseQuery("Tag(o'brien);DocProp(Title,it's)");
+
+            Assert.Contains("kp.keyphrase IN ('o''brien')", condition);
+            Assert.EndsWith("CONTAINS(PROPERTY(file_stream, 'Title'), 'it''s')", condition);
+        }
+
+        [Fact]
+        public void AnEmptyQueryGivesAnEmptyCondition()
+        {
+            var parser = new QueryParser(new ConditionBuilder(), "Files");
+
+            Assert.Equal(string.Empty, parser.ParseQuery(string.Empty));
+            Assert.Equal(string.Empty, parser.ParseQuery(null));
+        }
+    }
+}
