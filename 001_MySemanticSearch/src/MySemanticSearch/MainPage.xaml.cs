@@ -8,8 +8,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using MySemanticSearch.Web.Model.Context;
-using MySemanticSearch.Web.Model.DataService;
 using MySemanticSearch.ViewModel;
 using MySemanticSearch.TagCloud;
 using MySemanticSearch.View;
@@ -57,6 +55,7 @@ namespace MySemanticSearch
             SearchTreeView.KeyDown += vm.SearchButtonShortCutPressed;
 
             // Selection changes in the documents grid
+            DocumentsDataGrid.SelectionChanged += (sender, e) => vm.OnSelectionChanged(DocumentsDataGrid.SelectedItems);
             RelatedDocumentGrid.GotFocus += vm.RelatedDocumentGridGotFocus;
             RelatedDocumentGrid.LostFocus += vm.RelatedDocumentGridLostFocus;
         }

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.ServiceModel.DomainServices.Client.ApplicationServices;
-using MySemanticSearch.Web.Model.DataService;
 using System.Security.Cryptography;
 using MySemanticSearch.ViewModel;
 

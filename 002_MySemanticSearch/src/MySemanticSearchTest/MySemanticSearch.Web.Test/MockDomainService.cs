@@ -94,6 +94,18 @@ namespace MySemanticSearch.Tests
             callback(Documents, null);
         }
 
+        public void GetRelatedDocuments(Action<ObservableCollection<Document>, Exception> callback,
+            string selectedSqlInstance, string selectedDatabase, string selectedFileTable, string documentsSelectedItem)
+        {
+            callback(new ObservableCollection<Document>(Documents.Where(document => document.Guid != documentsSelectedItem)), null);
+        }
+
+        public void GetDocumentsByTag(Action<ObservableCollection<Document>, Exception> viewModelCallbackMethod,
+            string selectedSqlInstance, string selectedDatabase, string selectedFileTable, string tag)
+        {
+            viewModelCallbackMethod(DatabaseTags.ContainsKey(tag) ? Documents : new ObservableCollection<Document>(), null);
+        }
+
         // ---------------------------------------------------------------
         // Search related methods
         // ---------------------------------------------------------------
@@ -182,6 +194,11 @@ namespace MySemanticSearch.Tests
             viewModelCallbackMethod(DatabaseTags, null);
         }
 
+        public void GetTagsForDocuments(Action<Dictionary<string, double>, Exception> viewModelCallbackMethod, string selectedSqlInstance, string selectedDatabase, string selectedFileTable, List<string> selectedDocuments, int sliderTopMaxValue)
+        {
+            viewModelCallbackMethod(DatabaseTags, null);
+        }
+
         // ---------------------------------------------------------------
         // Write related methods
         // ---------------------------------------------------------------
@@ -208,6 +225,12 @@ namespace MySemanticSearch.Tests
             }
             Documents.Remove(documentToDelete);
             viewModelCallbackMethod(false, null);
+        }
+
+        public void UploadDocument(Action<bool, Exception> viewModelCallbackMethod, string selectedSqlInstance, string selectedDatabase, string selectedFileTable, byte[] document, string fileName)
+        {
+            Documents.Add(new Document { FileName = fileName, Guid = Guid.NewGuid().ToString() });
+            viewModelCallbackMethod(true, null);
         }
     }
 }
