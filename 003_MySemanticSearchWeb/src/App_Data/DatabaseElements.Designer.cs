@@ -132,7 +132,7 @@ namespace MySemanticSearch.Web.App_Data {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 5120.
+        ///   Looks up a localized string similar to 8192.
         /// </summary>
         internal static string PrimaryFileGroupDatafileSize {
             get {

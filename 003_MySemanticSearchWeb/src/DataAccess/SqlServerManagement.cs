@@ -42,7 +42,7 @@ namespace MySemanticSearch.Web.DataAccess
             catch
             {
                 var instanceMessage = string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatSqlServerInstance, sqlInstance);
-                var mainMessage = App_Data.ExceptionMessages.ConnectServerInstanceError;
+                var mainMessage = string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.ConnectServerInstanceError, sqlInstance);
                 throw new SmoException(mainMessage + Environment.NewLine + instanceMessage);
             }
         }

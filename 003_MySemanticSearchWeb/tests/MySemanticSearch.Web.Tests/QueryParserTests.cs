@@ -23,12 +23,13 @@ namespace MySemanticSearch.Web.Tests
         }
 
         [Fact]
-        public void QuotesInTagsAndPropertyValuesAreDoubled()
+        public void QuotesInFullTextTagsAndPropertyValuesAreDoubled()
         {
             var parser = new QueryParser(new ConditionBuilder(), "Files");
 
-            string condition = parser.ParseQuery("Tag(o'brien);DocProp(Title,it's)");
+            string condition = parser.ParseQuery("FullText(o'brien);Tag(o'brien);DocProp(Title,it's)");
 
+            Assert.StartsWith("FREETEXT(d.file_stream, 'o''brien')", condition);
             Assert.Contains("kp.keyphrase IN ('o''brien')", condition);
             Assert.EndsWith("CONTAINS(PROPERTY(file_stream, 'Title'), 'it''s')", condition);
         }

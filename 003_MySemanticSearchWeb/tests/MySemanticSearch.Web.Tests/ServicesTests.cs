@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Resources;
 using System.ServiceModel.DomainServices.Server;
 using MySemanticSearch.Web.DataAccess;
@@ -63,7 +64,7 @@ namespace MySemanticSearch.Web.Tests
 
             var error = Assert.Throws<DomainException>(() => service.Invoke("CheckServerConnection", Unreachable));
 
-            Assert.Contains(messages.GetString("ConnectServerInstanceError"), error.Message);
+            Assert.Contains(string.Format(CultureInfo.CurrentCulture, messages.GetString("ConnectServerInstanceError"), Unreachable), error.Message);
             Assert.Contains(Unreachable, error.Message);
         }
     }

@@ -20,7 +20,7 @@ namespace MySemanticSearch.Web.QueryBuilder.Conditions
         /// <param name="text">Condition text.</param>
         public FullTextCondition(string text)
         {
-            Text = text;
+            Text = (text ?? string.Empty).Replace("'", "''");
         }
 
         /// <summary>
