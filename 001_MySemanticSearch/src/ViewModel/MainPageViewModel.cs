@@ -428,9 +428,9 @@ namespace MySemanticSearch.ViewModel
                 relatedDocumentsSelectedItem = value;
                 NotifyPropertyChanged("RelatedDocumentsSelectedItem");
 
-                if (isRelatedDocumentGridFocused && relatedDocumentsSelectedItem != null)
+                if (isRelatedDocumentGridFocused)
                 {
-                    view.UpdateDocumentListFocus(Documents.FirstOrDefault(document => document.Guid == relatedDocumentsSelectedItem.Guid));
+                    SelectInDocumentList(relatedDocumentsSelectedItem);
                 }
             }
         }
@@ -856,13 +856,15 @@ namespace MySemanticSearch.ViewModel
         }
 
         /// <summary>
-        /// Notes that the related documents grid has the focus.
+        /// Notes that the related documents grid has the focus, and selects its selected document in the
+        /// document list: Silverlight raises GotFocus after the click that changed the selection.
         /// </summary>
         /// <param name="sender">The related documents grid.</param>
         /// <param name="e">The event data.</param>
         public void RelatedDocumentGridGotFocus(object sender, RoutedEventArgs e)
         {
             isRelatedDocumentGridFocused = true;
+            SelectInDocumentList(relatedDocumentsSelectedItem);
         }
 
         /// <summary>
@@ -912,6 +914,18 @@ namespace MySemanticSearch.ViewModel
         private bool HasFileTable()
         {
             return SelectedDatabase != null && !string.IsNullOrEmpty(SelectedFileTable);
+        }
+
+        /// <summary>
+        /// Selects a related document in the document list.
+        /// </summary>
+        /// <param name="relatedDocument">The related document, or null when none is selected.</param>
+        private void SelectInDocumentList(Document relatedDocument)
+        {
+            if (relatedDocument != null)
+            {
+                view.UpdateDocumentListFocus(Documents.FirstOrDefault(document => document.Guid == relatedDocument.Guid));
+            }
         }
 
         /// <summary>
