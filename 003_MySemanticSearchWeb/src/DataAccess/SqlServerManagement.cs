@@ -215,7 +215,7 @@ namespace MySemanticSearch.Web.DataAccess
                 {
                     try
                     {
-                        command.BeginExecuteNonQuery();
+                        command.EndExecuteNonQuery(command.BeginExecuteNonQuery());
                     }
                     catch
                     {

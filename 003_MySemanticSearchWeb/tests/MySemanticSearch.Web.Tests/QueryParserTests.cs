@@ -35,6 +35,14 @@ namespace MySemanticSearch.Web.Tests
         }
 
         [Fact]
+        public void AClosingBracketInTheFileTableNameIsDoubled()
+        {
+            var parser = new QueryParser(new ConditionBuilder(), "Scans [2012]");
+
+            Assert.Contains("SEMANTICKEYPHRASETABLE([Scans [2012]]], file_stream)", parser.ParseQuery("Tag(budget)"));
+        }
+
+        [Fact]
         public void AnEmptyQueryGivesAnEmptyCondition()
         {
             var parser = new QueryParser(new ConditionBuilder(), "Files");

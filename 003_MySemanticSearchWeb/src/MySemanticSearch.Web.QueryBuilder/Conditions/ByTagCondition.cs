@@ -10,7 +10,7 @@ namespace MySemanticSearch.Web.QueryBuilder.Conditions
     {
         public ByTagCondition(string fileTable, LinkedList<string> tags)
         {
-            FileTable = fileTable;
+            FileTable = (fileTable ?? string.Empty).Replace("]", "]]");
             Tags = tags;
         }
         

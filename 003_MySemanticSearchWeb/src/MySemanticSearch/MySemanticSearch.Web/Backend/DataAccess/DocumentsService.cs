@@ -47,7 +47,7 @@ namespace MySemanticSearch.Web.DataAccess
             {
                 try
                 {
-                    string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.GetTags, fileTable);
+                    string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.GetTags, EscapeSqlIdentifier(fileTable));
 
                     using (var command = new SqlCommand(commandText, sqlConnection))
                     {
@@ -106,7 +106,7 @@ namespace MySemanticSearch.Web.DataAccess
                 {
                     try
                     {
-                        string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.UploadDocument, fileTable); 
+                        string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.UploadDocument, EscapeSqlIdentifier(fileTable)); 
                         using (var command = new SqlCommand(commandText, sqlConnection))
                         {
                             command.Parameters.AddWithValue("@filestream", stream);
@@ -164,7 +164,7 @@ namespace MySemanticSearch.Web.DataAccess
             {
                 try
                 {
-                    string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.GetDocument, fileTable);
+                    string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.GetDocument, EscapeSqlIdentifier(fileTable));
 
                     using (var command = new SqlCommand(commandText, sqlConnection))
                     {
@@ -208,7 +208,7 @@ namespace MySemanticSearch.Web.DataAccess
                 return new List<Document>();
             }
 
-            string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.GetDocuments, filetable);
+            string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.GetDocuments, EscapeSqlIdentifier(filetable));
             using (var command = new SqlCommand(commandText))
             {
                 return GetDocumentsCommand(sqlInstance, database, command);
@@ -227,7 +227,7 @@ namespace MySemanticSearch.Web.DataAccess
         {
             var queryParser = new QueryParser(new ConditionBuilder(), fileTable);
 
-            string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.GetSearchResults, fileTable)
+            string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.GetSearchResults, EscapeSqlIdentifier(fileTable))
                 + " "
                 + queryParser.ParseQuery(input);
 
@@ -276,7 +276,7 @@ namespace MySemanticSearch.Web.DataAccess
                 {
                     try
                     {
-                        string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.DeleteDocument, fileTable);
+                        string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.DeleteDocument, EscapeSqlIdentifier(fileTable));
                         using (var command = new SqlCommand(commandText))
                         {
                             command.Connection = sqlConnection;
@@ -325,7 +325,7 @@ namespace MySemanticSearch.Web.DataAccess
                 return new List<Document>();
             }
 
-            string commandText = string.Format(SqlQueries.GetDocumentsByTag, filetable);
+            string commandText = string.Format(SqlQueries.GetDocumentsByTag, EscapeSqlIdentifier(filetable));
             using (var command = new SqlCommand(commandText))
             {
                 try
@@ -386,7 +386,7 @@ namespace MySemanticSearch.Web.DataAccess
                     aggregatedDocIds = "'" + EscapeSqlLiteral(docIds.First()) + "'";
                 }
 
-                string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.GetTagsFromDocuments, fileTable, aggregatedDocIds);
+                string commandText = string.Format(CultureInfo.InvariantCulture, SqlQueries.GetTagsFromDocuments, EscapeSqlIdentifier(fileTable), aggregatedDocIds);
 
                 using (var command = new SqlCommand(commandText))
                 {
@@ -434,6 +434,16 @@ namespace MySemanticSearch.Web.DataAccess
         private static string EscapeSqlLiteral(string value)
         {
             return value == null ? null : value.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// Escapes closing brackets so that a name can be placed inside a bracketed SQL identifier.
+        /// </summary>
+        /// <param name="value">Name to escape.</param>
+        /// <returns>The escaped name.</returns>
+        private static string EscapeSqlIdentifier(string value)
+        {
+            return value == null ? null : value.Replace("]", "]]");
         }
 
         /// <summary>
