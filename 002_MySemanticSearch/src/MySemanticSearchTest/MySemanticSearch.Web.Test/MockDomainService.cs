@@ -210,6 +210,7 @@ namespace MySemanticSearch.Tests
                 if (document.Guid == documentGuid)
                 {
                     viewModelCallbackMethod(new byte[100], null);
+                    return;
                 }
             }
             viewModelCallbackMethod(null, null);
@@ -224,7 +225,10 @@ namespace MySemanticSearch.Tests
                 viewModelCallbackMethod(true, null);                
             }
             Documents.Remove(documentToDelete);
-            viewModelCallbackMethod(false, null);
+            if (documentToDelete == null)
+            {
+                viewModelCallbackMethod(false, null);
+            }
         }
 
         public void UploadDocument(Action<bool, Exception> viewModelCallbackMethod, string selectedSqlInstance, string selectedDatabase, string selectedFileTable, byte[] document, string fileName)
