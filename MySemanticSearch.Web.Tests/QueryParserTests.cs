@@ -4,7 +4,7 @@ using Xunit;
 namespace MySemanticSearch.Web.Tests
 {
     /// <summary>
-    /// The search job (S7, S12): the client's query becomes the SQL condition of GetSearchResults.
+    /// The client's search query becomes the SQL condition of GetSearchResults.
     /// </summary>
     public class QueryParserTests
     {

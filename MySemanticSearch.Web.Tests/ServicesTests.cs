@@ -10,7 +10,7 @@ namespace MySemanticSearch.Web.Tests
     /// <summary>
     /// The services up to the SQL Server boundary: each returns its empty result for missing or
     /// refused arguments without connecting (no SQL Server listens on <see cref="Unreachable"/>),
-    /// and a failed operation reaches the caller through the service's OnError (S13).
+    /// and a failed operation reaches the caller through the service's OnError.
     /// </summary>
     public class ServicesTests
     {
