@@ -328,7 +328,7 @@ namespace MySemanticSearch.Service
         /// <param name="args">The invoke operation.</param>
         private static void BooleanCallback(InvokeOperation<bool> args)
         {
-            Action<bool, Exception> fooCallback =
+            Action<bool, Exception> viewModelCallback =
                 (Action<bool, Exception>)args.UserState;
 
             if (args.HasError)
@@ -336,7 +336,7 @@ namespace MySemanticSearch.Service
                 args.MarkErrorAsHandled();
             }
 
-            fooCallback(args.Value, args.Error);
+            viewModelCallback(args.Value, args.Error);
         }
 
         /// <summary>
@@ -345,7 +345,7 @@ namespace MySemanticSearch.Service
         /// <param name="args">The invoke operation.</param>
         private static void ByteArrayCallback(InvokeOperation<byte[]> args)
         {
-            Action<byte[], Exception> fooCallback =
+            Action<byte[], Exception> viewModelCallback =
                 (Action<byte[], Exception>)args.UserState;
 
             if (args.HasError)
@@ -353,7 +353,7 @@ namespace MySemanticSearch.Service
                 args.MarkErrorAsHandled();
             }
 
-            fooCallback(args.Value, args.Error);
+            viewModelCallback(args.Value, args.Error);
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace MySemanticSearch.Service
         /// <param name="args">The invoke operation.</param>
         private static void StringDoubleDictionaryCallback(InvokeOperation<Dictionary<string, double>> args)
         {
-            Action<Dictionary<string, double>, Exception> fooCallback =
+            Action<Dictionary<string, double>, Exception> viewModelCallback =
                 (Action<Dictionary<string, double>, Exception>)args.UserState;
 
             if (args.HasError)
@@ -370,7 +370,7 @@ namespace MySemanticSearch.Service
                 args.MarkErrorAsHandled();
             }
 
-            fooCallback(args.Value, args.Error);
+            viewModelCallback(args.Value, args.Error);
         }
 
         /// <summary>
@@ -395,7 +395,7 @@ namespace MySemanticSearch.Service
         /// <param name="args">The invoke operation.</param>
         private static void StringIEnumerableCallback(InvokeOperation<IEnumerable<string>> args)
         {
-            Action<IEnumerable<string>, Exception> fooCallback =
+            Action<IEnumerable<string>, Exception> viewModelCallback =
                 (Action<IEnumerable<string>, Exception>)args.UserState;
 
             if (args.HasError)
@@ -403,7 +403,7 @@ namespace MySemanticSearch.Service
                 args.MarkErrorAsHandled();
             }
 
-            fooCallback(args.Value, args.Error);
+            viewModelCallback(args.Value, args.Error);
         }
 
         #endregion Callbacks

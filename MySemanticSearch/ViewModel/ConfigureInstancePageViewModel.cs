@@ -163,7 +163,7 @@ namespace MySemanticSearch.ViewModel
             IsPageEnabled = false;
 
             // invoke the operation which checks if the database connection is available
-            sqlServerManagement.CheckServerConnection(SqlInstanceName, OnConnectionSuccess, null);
+            sqlServerManagement.CheckServerConnection(SqlInstanceName, OnCheckServerConnectionCompleted, null);
         }
 
         #endregion
@@ -174,7 +174,7 @@ namespace MySemanticSearch.ViewModel
         /// A method that is executed after connection attempt.
         /// </summary>
         /// <param name="args">Callback method arguments</param>
-        private void OnConnectionSuccess(OperationBase args)
+        private void OnCheckServerConnectionCompleted(OperationBase args)
         {
             IsPageEnabled = true;
 
