@@ -151,9 +151,7 @@ namespace MySemanticSearch
                 double posZ = radius * Math.Cos(phi);
 
                 // Create a new cloud block
-                var cur = tags[i - 1];
-
-                var keyPhraseCloud = new KeyPhraseCloud(posX, posY, posZ, cur.Name,
+                var keyPhraseCloud = new KeyPhraseCloud(posX, posY, posZ, tags[i - 1].Name,
                                                         tags[i - 1].Score, minValue);
 
                 // Search this term clicked

@@ -512,8 +512,8 @@ namespace MySemanticSearch.Web.DataAccess
 
                 foreach (var key in recordSet)
                 {
-                    var docpropertyKey = (string)(((System.Collections.DictionaryEntry)(key)).Key);
-                    var docpropertyValue = (string)(((System.Collections.DictionaryEntry)(key)).Value);
+                    var docpropertyKey = (string)((System.Collections.DictionaryEntry)key).Key;
+                    var docpropertyValue = (string)((System.Collections.DictionaryEntry)key).Value;
 
                     var propertyGUID = App_Data.SearchPropertiesValues.ResourceManager.GetString(docpropertyKey + "_GUID");
                     var propertyID = int.Parse(App_Data.SearchPropertiesValues.ResourceManager.GetString(docpropertyKey + "_ID"), CultureInfo.InvariantCulture);

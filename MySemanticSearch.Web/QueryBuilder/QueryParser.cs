@@ -20,11 +20,10 @@ namespace MySemanticSearch.Web.QueryBuilder
             if(string.IsNullOrEmpty(input))
                 return string.Empty;
 
-            var condition = ParseQueryReal(input).GetCondition();
-            return condition;
+            return ParseConditions(input).GetCondition();
         }
 
-        private ICondition ParseQueryReal(string input)
+        private ICondition ParseConditions(string input)
         {
             // read condition
             string conditionString = input.Split(';')[0];
@@ -35,7 +34,7 @@ namespace MySemanticSearch.Web.QueryBuilder
             {
                 input = input.Remove(0, conditionString.Length);
                 input = input.TrimStart(';');
-                return Builder.HandleAndCondition(condition, ParseQueryReal(input));
+                return Builder.HandleAndCondition(condition, ParseConditions(input));
             }                                            
             
             return condition;
