@@ -20,12 +20,10 @@ namespace MySemanticSearch.Web.DataAccess
     [EnableClientAccess]
     public class DocumentsService : DomainService
     {
-        // Fields        
         private const int RoundScore = 5;
 
         private static readonly IList<string> DocumentExtensions = new List<string> { "docx", "doc", "pdf" };
 
-        // Methods
         /// <summary>
         /// Get a list of tags from the SQL Server. The Tags list is the list of all tags on a database.
         /// </summary>
