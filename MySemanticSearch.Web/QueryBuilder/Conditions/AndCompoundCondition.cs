@@ -12,7 +12,7 @@ namespace MySemanticSearch.Web.QueryBuilder.Conditions
 
         }
 
-        #region Operation Members
+        #region ICondition Members
 
         public override string GetCondition()
         {
