@@ -13,7 +13,6 @@ using Microsoft.SqlServer.Management.Smo;
 using Database = Microsoft.SqlServer.Management.Smo.Database;
 using Index = Microsoft.SqlServer.Management.Smo.Index;
 using Table = Microsoft.SqlServer.Management.Smo.Table;
-using FileTable = MySemanticSearch.Web.App_Data.FileTableElements;
 
 namespace MySemanticSearch.Web.DataAccess
 {
@@ -258,15 +257,15 @@ namespace MySemanticSearch.Web.DataAccess
 
             // 2. FT catalog creation
             FullTextCatalog fullTextCatalog;
-            if (databaseNew.FullTextCatalogs.Contains(FileTable.FullTextCatalogName))
+            if (databaseNew.FullTextCatalogs.Contains(App_Data.FileTableElements.FullTextCatalogName))
             {
-                fullTextCatalog = databaseNew.FullTextCatalogs[FileTable.FullTextCatalogName];
+                fullTextCatalog = databaseNew.FullTextCatalogs[App_Data.FileTableElements.FullTextCatalogName];
             }
             else
             {
                 try
                 {
-                    fullTextCatalog = new FullTextCatalog(databaseNew, FileTable.FullTextCatalogName);
+                    fullTextCatalog = new FullTextCatalog(databaseNew, App_Data.FileTableElements.FullTextCatalogName);
                     fullTextCatalog.Create();
                 }
                 catch
@@ -309,9 +308,9 @@ namespace MySemanticSearch.Web.DataAccess
             Index index;
             try
             {
-                index = new Index(fileTable, FileTable.FileTableIndexPrefix + fileTableName) { IsUnique = true };
+                index = new Index(fileTable, App_Data.FileTableElements.FileTableIndexPrefix + fileTableName) { IsUnique = true };
 
-                var indexedColumn = new IndexedColumn(index, FileTable.FileTableIndexedColumn, false);
+                var indexedColumn = new IndexedColumn(index, App_Data.FileTableElements.FileTableIndexedColumn, false);
                 index.IndexedColumns.Add(indexedColumn);
 
                 index.Create();
@@ -325,7 +324,7 @@ namespace MySemanticSearch.Web.DataAccess
             // 4. FT index 
 
             // if this is the first Filetable, don't have a search property list
-            SearchPropertyList searchPropertyList = databaseNew.SearchPropertyLists[FileTable.SearchPropertyListName] ?? CreateSearchPropertyList(databaseNew);
+            SearchPropertyList searchPropertyList = databaseNew.SearchPropertyLists[App_Data.FileTableElements.SearchPropertyListName] ?? CreateSearchPropertyList(databaseNew);
 
             try
             {
@@ -336,11 +335,11 @@ namespace MySemanticSearch.Web.DataAccess
                     SearchPropertyListName = searchPropertyList.Name
                 };
 
-                FullTextIndexColumn fullTextIndexColumn = new FullTextIndexColumn(fullTextIndex, FileTable.FullTextIndexColumn)
+                FullTextIndexColumn fullTextIndexColumn = new FullTextIndexColumn(fullTextIndex, App_Data.FileTableElements.FullTextIndexColumn)
                 {
-                    Language = FileTable.FullTextIndexColumnLanguage,
+                    Language = App_Data.FileTableElements.FullTextIndexColumnLanguage,
                     StatisticalSemantics = 1,
-                    TypeColumnName = FileTable.FullTextIndexColumnType
+                    TypeColumnName = App_Data.FileTableElements.FullTextIndexColumnType
                 };
 
                 fullTextIndex.IndexedColumns.Add(fullTextIndexColumn);
@@ -505,7 +504,7 @@ namespace MySemanticSearch.Web.DataAccess
         {
             try
             {
-                SearchPropertyList searchPropertyList = new SearchPropertyList(database, FileTable.SearchPropertyListName);
+                SearchPropertyList searchPropertyList = new SearchPropertyList(database, App_Data.FileTableElements.SearchPropertyListName);
                 searchPropertyList.Create();
 
                 var recordSet = App_Data.SearchProperties.ResourceManager.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
