@@ -24,6 +24,8 @@ namespace MySemanticSearch.Web.Tests
             Assert.Empty(service.GetTags(Unreachable, "Docs", "Files", 0));
             Assert.Empty(service.GetTags(Unreachable, string.Empty, "Files", 10));
             Assert.Empty(service.GetTagsForDocuments(Unreachable, "Docs", "Files", new List<string> { "a" }, 0));
+            Assert.Empty(service.GetTagsForDocuments(Unreachable, "Docs", "Files", null, 10));
+            Assert.Empty(service.GetTagsForDocuments(Unreachable, "Docs", "Files", new List<string>(), 10));
             Assert.Empty(service.GetDocuments(Unreachable, "Docs", null));
             Assert.Empty(service.GetDocumentsByTag(Unreachable, "Docs", "Files", string.Empty));
             Assert.Empty(service.DownloadDocument(Unreachable, "Docs", "Files", null));

@@ -364,7 +364,7 @@ namespace MySemanticSearch.Web.DataAccess
         /// <returns>A list of tags that involves given document.</returns>
         public IDictionary<string, double> GetTagsForDocuments(string sqlInstance, string database, string fileTable, List<string> docIds, int tagCount)
         {
-            if (string.IsNullOrEmpty(sqlInstance) || string.IsNullOrEmpty(database) || string.IsNullOrEmpty(fileTable) || tagCount == 0)
+            if (string.IsNullOrEmpty(sqlInstance) || string.IsNullOrEmpty(database) || string.IsNullOrEmpty(fileTable) || docIds == null || docIds.Count == 0 || tagCount == 0)
             {
                 return new Dictionary<string, double>();
             }
@@ -377,7 +377,7 @@ namespace MySemanticSearch.Web.DataAccess
 
                 if (docIds.Count > 1)
                 {
-                    aggregatedDocIds = docIds.Aggregate(aggregatedDocIds, (current, docId) => string.Equals(docIds.Last(), docId) ? current + "'" + EscapeSqlLiteral(docId) + "'" : current + "'" + EscapeSqlLiteral(docId) + "', ");
+                    aggregatedDocIds = string.Join(", ", docIds.Select(docId => "'" + EscapeSqlLiteral(docId) + "'"));
                 }
                 else if (docIds.Count() == 1)
                 {
