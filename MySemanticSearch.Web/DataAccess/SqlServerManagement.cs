@@ -58,7 +58,7 @@ namespace MySemanticSearch.Web.DataAccess
                 sqlInstance = Environment.MachineName;
             }
 
-            ConnectServerInstance(sqlInstance);
+            ConnectServerInstance(sqlInstance).ConnectionContext.Disconnect();
             return sqlInstance;
         }
 
@@ -107,6 +107,10 @@ namespace MySemanticSearch.Web.DataAccess
             catch
             {
                 throw new SmoException(App_Data.ExceptionMessages.GetDatabaseNameListError);
+            }
+            finally
+            {
+                server.ConnectionContext.Disconnect();
             }
         }
 
@@ -201,157 +205,164 @@ namespace MySemanticSearch.Web.DataAccess
             // if SQL Server connection can not be made, do not continue.
             Server server = ConnectServerInstance(sqlInstance, string.Empty);
 
-            SqlConnection sqlConnection = server.ConnectionContext.SqlConnectionObject;
-
-            // Connect with asynchronous processing enabled for async execution
-            using (SqlConnection asyncConnection = new SqlConnection(sqlConnection.ConnectionString))
+            try
             {
-                asyncConnection.Open();
+                SqlConnection sqlConnection = server.ConnectionContext.SqlConnectionObject;
 
-                string commandText = string.Format(CultureInfo.InvariantCulture, App_Data.SqlQueries.SetupSqlServer);
+                // Connect with asynchronous processing enabled for async execution
+                using (SqlConnection asyncConnection = new SqlConnection(sqlConnection.ConnectionString))
+                {
+                    asyncConnection.Open();
 
-                using (var command = new SqlCommand(commandText, asyncConnection))
+                    string commandText = string.Format(CultureInfo.InvariantCulture, App_Data.SqlQueries.SetupSqlServer);
+
+                    using (var command = new SqlCommand(commandText, asyncConnection))
+                    {
+                        try
+                        {
+                            command.EndExecuteNonQuery(command.BeginExecuteNonQuery());
+                        }
+                        catch
+                        {
+                            var exceptionMessage = new[]
+                                {
+                                    string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatSqlServerInstance, sqlInstance),
+                                    Environment.NewLine,
+                                    string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatDatabase, database),
+                                    Environment.NewLine,
+                                    string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatFileTable, fileTableName),
+                                    Environment.NewLine
+                                };
+
+                            var databaseMessage = string.Concat(exceptionMessage);
+
+                            var mainMessage = App_Data.ExceptionMessages.SetupSqlServerError;
+                            throw new SqlExecutionException(mainMessage + Environment.NewLine + databaseMessage);
+                        }
+                    }
+                }
+
+                Database databaseNew;
+
+                // If specified create database for file storage.
+                if (createDatabase)
+                {
+                    databaseNew = CreateDatabase(database, server);
+                }
+                else
+                {
+                    // On existing database, just retrieve it to use in FT catalog and Filetable configuration
+                    databaseNew = server.Databases[database];
+                    if (databaseNew == null)
+                    {
+                        var databaseMessage = string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatDatabase, database);
+                        var mainMessage = App_Data.ExceptionMessages.DatabaseNotFoundError;
+                        throw new SmoException(mainMessage + Environment.NewLine + databaseMessage);
+                    }
+                }
+
+                // 2. FT catalog creation
+                FullTextCatalog fullTextCatalog;
+                if (databaseNew.FullTextCatalogs.Contains(App_Data.FileTableElements.FullTextCatalogName))
+                {
+                    fullTextCatalog = databaseNew.FullTextCatalogs[App_Data.FileTableElements.FullTextCatalogName];
+                }
+                else
                 {
                     try
                     {
-                        command.EndExecuteNonQuery(command.BeginExecuteNonQuery());
+                        fullTextCatalog = new FullTextCatalog(databaseNew, App_Data.FileTableElements.FullTextCatalogName);
+                        fullTextCatalog.Create();
                     }
                     catch
                     {
                         var exceptionMessage = new[]
-                            {
-                                string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatSqlServerInstance, sqlInstance),
-                                Environment.NewLine,
-                                string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatDatabase, database),
-                                Environment.NewLine,
-                                string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatFileTable, fileTableName),
-                                Environment.NewLine
-                            };
+                              {
+                                  string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatDatabase, database),
+                                  Environment.NewLine,
+                                  string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatFileTable, fileTableName)
+                              };
 
                         var databaseMessage = string.Concat(exceptionMessage);
-
-                        var mainMessage = App_Data.ExceptionMessages.SetupSqlServerError;
-                        throw new SqlExecutionException(mainMessage + Environment.NewLine + databaseMessage);
+                        var mainMessage = App_Data.ExceptionMessages.FullTextCatalogCreationError;
+                        throw new SmoException(mainMessage + Environment.NewLine + databaseMessage);
                     }
                 }
-            }
 
-            Database databaseNew;
-
-            // If specified create database for file storage.
-            if (createDatabase)
-            {
-                databaseNew = CreateDatabase(database, server);
-            }
-            else
-            {
-                // On existing database, just retrieve it to use in FT catalog and Filetable configuration
-                databaseNew = server.Databases[database];
-                if (databaseNew == null)
-                {
-                    var databaseMessage = string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatDatabase, database);
-                    var mainMessage = App_Data.ExceptionMessages.DatabaseNotFoundError;
-                    throw new SmoException(mainMessage + Environment.NewLine + databaseMessage);
-                }
-            }
-
-            // 2. FT catalog creation
-            FullTextCatalog fullTextCatalog;
-            if (databaseNew.FullTextCatalogs.Contains(App_Data.FileTableElements.FullTextCatalogName))
-            {
-                fullTextCatalog = databaseNew.FullTextCatalogs[App_Data.FileTableElements.FullTextCatalogName];
-            }
-            else
-            {
+                // 2. Filetable creation
+                Table fileTable;
                 try
                 {
-                    fullTextCatalog = new FullTextCatalog(databaseNew, App_Data.FileTableElements.FullTextCatalogName);
-                    fullTextCatalog.Create();
+                    fileTable = new Table(databaseNew, fileTableName) { IsFileTable = true };
+                    fileTable.Create();
                 }
                 catch
                 {
                     var exceptionMessage = new[]
-                          {
-                              string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatDatabase, database),
-                              Environment.NewLine,
-                              string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatFileTable, fileTableName)
-                          };
+                              {
+                                  string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatDatabase, database),
+                                  Environment.NewLine,
+                                  string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatFileTable, fileTableName)
+                              };
 
                     var databaseMessage = string.Concat(exceptionMessage);
-                    var mainMessage = App_Data.ExceptionMessages.FullTextCatalogCreationError;
+                    var mainMessage = App_Data.ExceptionMessages.FileTableCreationError;
                     throw new SmoException(mainMessage + Environment.NewLine + databaseMessage);
                 }
-            }
 
-            // 2. Filetable creation
-            Table fileTable;
-            try
-            {
-                fileTable = new Table(databaseNew, fileTableName) { IsFileTable = true };
-                fileTable.Create();
-            }
-            catch
-            {
-                var exceptionMessage = new[]
-                          {
-                              string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatDatabase, database),
-                              Environment.NewLine,
-                              string.Format(CultureInfo.CurrentCulture, App_Data.ExceptionMessages.FormatFileTable, fileTableName)
-                          };
-
-                var databaseMessage = string.Concat(exceptionMessage);
-                var mainMessage = App_Data.ExceptionMessages.FileTableCreationError;
-                throw new SmoException(mainMessage + Environment.NewLine + databaseMessage);
-            }
-
-            // 3. Filetable has to have an associated unique index
-            Index index;
-            try
-            {
-                index = new Index(fileTable, App_Data.FileTableElements.FileTableIndexPrefix + fileTableName) { IsUnique = true };
-
-                var indexedColumn = new IndexedColumn(index, App_Data.FileTableElements.FileTableIndexedColumn, false);
-                index.IndexedColumns.Add(indexedColumn);
-
-                index.Create();
-            }
-            catch (Exception)
-            {
-                var message = App_Data.ExceptionMessages.FileTableIndexCreationError;
-                throw new SmoException(message);
-            }
-
-            // 4. FT index 
-
-            // if this is the first Filetable, don't have a search property list
-            SearchPropertyList searchPropertyList = databaseNew.SearchPropertyLists[App_Data.FileTableElements.SearchPropertyListName] ?? CreateSearchPropertyList(databaseNew);
-
-            try
-            {
-                FullTextIndex fullTextIndex = new FullTextIndex(fileTable)
+                // 3. Filetable has to have an associated unique index
+                Index index;
+                try
                 {
-                    CatalogName = fullTextCatalog.Name,
-                    UniqueIndexName = index.Name,
-                    SearchPropertyListName = searchPropertyList.Name
-                };
+                    index = new Index(fileTable, App_Data.FileTableElements.FileTableIndexPrefix + fileTableName) { IsUnique = true };
 
-                FullTextIndexColumn fullTextIndexColumn = new FullTextIndexColumn(fullTextIndex, App_Data.FileTableElements.FullTextIndexColumn)
+                    var indexedColumn = new IndexedColumn(index, App_Data.FileTableElements.FileTableIndexedColumn, false);
+                    index.IndexedColumns.Add(indexedColumn);
+
+                    index.Create();
+                }
+                catch (Exception)
                 {
-                    Language = App_Data.FileTableElements.FullTextIndexColumnLanguage,
-                    StatisticalSemantics = 1,
-                    TypeColumnName = App_Data.FileTableElements.FullTextIndexColumnType
-                };
+                    var message = App_Data.ExceptionMessages.FileTableIndexCreationError;
+                    throw new SmoException(message);
+                }
 
-                fullTextIndex.IndexedColumns.Add(fullTextIndexColumn);
-                fullTextIndex.Create();
+                // 4. FT index 
+
+                // if this is the first Filetable, don't have a search property list
+                SearchPropertyList searchPropertyList = databaseNew.SearchPropertyLists[App_Data.FileTableElements.SearchPropertyListName] ?? CreateSearchPropertyList(databaseNew);
+
+                try
+                {
+                    FullTextIndex fullTextIndex = new FullTextIndex(fileTable)
+                    {
+                        CatalogName = fullTextCatalog.Name,
+                        UniqueIndexName = index.Name,
+                        SearchPropertyListName = searchPropertyList.Name
+                    };
+
+                    FullTextIndexColumn fullTextIndexColumn = new FullTextIndexColumn(fullTextIndex, App_Data.FileTableElements.FullTextIndexColumn)
+                    {
+                        Language = App_Data.FileTableElements.FullTextIndexColumnLanguage,
+                        StatisticalSemantics = 1,
+                        TypeColumnName = App_Data.FileTableElements.FullTextIndexColumnType
+                    };
+
+                    fullTextIndex.IndexedColumns.Add(fullTextIndexColumn);
+                    fullTextIndex.Create();
+                }
+                catch
+                {
+                    var message = App_Data.ExceptionMessages.FullTextIndexCreationError;
+                    throw new SmoException(message);
+                }
+
+                return true;
             }
-            catch
+            finally
             {
-                var message = App_Data.ExceptionMessages.FullTextIndexCreationError;
-                throw new SmoException(message);
+                server.ConnectionContext.Disconnect();
             }
-
-            return true;
         }
 
         /// <summary>
